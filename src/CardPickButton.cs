@@ -184,6 +184,7 @@ public class CardPickButton : CardButton {
 			// At or below the minimum count for this cost the card earns a boost. At 1 of a
 			// minimum of 2 it gets twice minBoostValue.
 			if (_curvedCount <= _advice.minCount) {
+				_needManaAdvice = true;
 				_manaCost += (_advice.minCount - _curvedCount + 1) * _advice.minBoostValue;
 			}
 			if (_curvedCount >= _advice.maxCount) {
@@ -191,8 +192,8 @@ public class CardPickButton : CardButton {
 				_manaCost -= (_curvedCount - _advice.maxCount + 1) * _advice.maxReduceValue;
 			}
 
-			// The boost is only kept when the max check also fired, and it is then netted against
-			// the reduction. Any other time the curve adds nothing.
+			// When both checks fire the boost is netted against the reduction. When neither fires
+			// the curve adds nothing.
 			if (_needManaAdvice == false) {
 				_manaCost = 0;
 			}

@@ -1,0 +1,8 @@
+public enum ECardGradeType {
+	Invalid = 0,
+	Default,
+	Normal,
+	Rare,
+	Epic,
+	Legendary,
+}

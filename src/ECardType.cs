@@ -1,0 +1,6 @@
+public enum ECardType {
+	Invalid = 0,
+	Minion,
+	Spell,
+	Weapon,
+}

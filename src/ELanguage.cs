@@ -1,0 +1,8 @@
+public enum ELanguage {
+	English = 0,
+	Korean,
+	Spanish,
+	Russian,
+	German,
+	French,
+}

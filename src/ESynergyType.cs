@@ -1,0 +1,7 @@
+public enum ESynergyType {
+	Healing = 0,
+	Armor,
+	Summon,
+	Burn,
+	Freeze,
+}
