@@ -129,7 +129,7 @@ public static class Scene {
 	static GameObject cardButtonPrefab()
 	{
 		CardButton _button = add<CardButton>(child(null, "Prefabs", 0f, 0f, false).transform, "CardButton");
-		fillCardButton(_button, 400, 80, 60, -150f);
+		fillCardButton(_button, _button, 400, 80, 60, -150f);
 		_button.selectSprite = sprite(_button, "Select", 410, 90);
 		_button.selectBGSprite = sprite(_button, "SelectBg", 400, 80);
 		_button.deleteSprite = sprite(_button, "Delete", 60, 60, 170f, 0f);
@@ -140,13 +140,16 @@ public static class Scene {
 		return _button.gameObject;
 	}
 
-	static void fillCardButton(CardButton _button, int _width, int _height, int _artSize, float _artX)
+	/// <summary>
+	/// The background on the button, the card's cost, name and art on _card.
+	/// </summary>
+	static void fillCardButton(CardButton _button, Component _card, int _width, int _height, int _artSize, float _artX)
 	{
 		_button.bgSprite = sprite(_button, "Bg", _width, _height);
-		_button.cardBgSprite = sprite(_button, "Art", _artSize, _artSize, _artX, 0f);
-		_button.manaLabel = add<UILabel>(_button, "Mana", 10f - _width * 0.5f, _height * 0.5f - 10f);
+		_button.cardBgSprite = sprite(_card, "Art", _artSize, _artSize, _artX, 0f);
+		_button.manaLabel = add<UILabel>(_card, "Mana", 10f - _width * 0.5f, _height * 0.5f - 10f);
 		_button.manaObject = _button.manaLabel.gameObject;
-		_button.nameLabel = add<UILabel>(_button, "Name");
+		_button.nameLabel = add<UILabel>(_card, "Name");
 	}
 
 	static CardPicker picker(Component _parent, string _name, CardFinder _finder, DeckViewer _deck)
@@ -157,12 +160,12 @@ public static class Scene {
 		_picker.pickButtons = new CardPickButton[3];
 		for (int i = 0; i < 3; i++) {
 			CardPickButton _slot = add<CardPickButton>(_picker, "Slot" + i, -400f + 400f * i, 0f);
-			fillCardButton(_slot, 300, 400, 260, 0f);
+			_slot.cardDeckObject = child(_slot, "Card");
+			fillCardButton(_slot, _slot.cardDeckObject.transform, 300, 400, 260, 0f);
 			_slot.highlightSprite = sprite(_slot, "Highlight", 320, 420);
 			_slot.highlightMaxValueSprite = sprite(_slot, "HighlightMax", 320, 420);
 			_slot.valueLabel = add<UILabel>(_slot, "Value", 0f, -170f);
 			_slot.valueObject = _slot.valueLabel.gameObject;
-			_slot.cardDeckObject = child(_slot, "Card");
 			_slot.pickCardObject = sprite(_slot, "Pick", 100, 100).gameObject;
 			_slot.removeCardObject = sprite(_slot, "Remove", 60, 60, 120f, 170f).gameObject;
 			_picker.pickButtons[i] = _slot;
