@@ -202,8 +202,7 @@ namespace UnityEngine {
 		public static void print(object _message) { Debug.Log(_message); }
 
 		public void Invoke(string _method, float _delay) {
-			EngineDriver.sInvokes.Add(new KeyValuePair<double, KeyValuePair<MonoBehaviour, string>>(
-				EngineDriver.sTime + _delay, new KeyValuePair<MonoBehaviour, string>(this, _method)));
+			EngineDriver.sInvokes.Add((EngineDriver.sTime + _delay, this, _method));
 		}
 	}
 
@@ -330,7 +329,7 @@ namespace UnityEngine {
 	/// </summary>
 	public static class EngineDriver {
 		internal static List<GameObject> sObjects = new List<GameObject>();
-		internal static List<KeyValuePair<double, KeyValuePair<MonoBehaviour, string>>> sInvokes = new List<KeyValuePair<double, KeyValuePair<MonoBehaviour, string>>>();
+		internal static List<(double time, MonoBehaviour target, string method)> sInvokes = new List<(double, MonoBehaviour, string)>();
 		internal static double sTime;
 		internal static int sPendingLevel = -1;
 		internal static bool sEscape;
@@ -368,11 +367,11 @@ namespace UnityEngine {
 				}
 				foreach (MonoBehaviour _mb in _behaviours)
 					if (_mb.gameObject.activeInHierarchy) call(_mb, "LateUpdate", null);
-				foreach (KeyValuePair<double, KeyValuePair<MonoBehaviour, string>> _invoke in sInvokes.ToArray()) {
+				foreach (var _invoke in sInvokes.ToArray()) {
 					// A call runs on the first frame after its time.
-					if (_invoke.Key + 1e-6 >= sTime) continue;
+					if (_invoke.time + 1e-6 >= sTime) continue;
 					sInvokes.Remove(_invoke);
-					if (_invoke.Value.Key.gameObject.mDestroyed == false) call(_invoke.Value.Key, _invoke.Value.Value, null);
+					if (_invoke.target.gameObject.mDestroyed == false) call(_invoke.target, _invoke.method, null);
 				}
 				sEscape = false;
 			}
