@@ -50,7 +50,7 @@ public class AdMobMaker : MonoBehaviour {
 			this.banner.Destroy();
 			banner = null;
 		}
-		this.banner = new GoogleMobileAds.Api.BannerView(currentMainID, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
+		this.banner = new GoogleMobileAds.Api.BannerView(currentSelectID, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
 		this.request = makeRequest();
 		this.banner.LoadAd(request);
 	}

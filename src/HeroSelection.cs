@@ -272,7 +272,7 @@ public class HeroSelector : MonoBehaviour, IAndroidBackKeyAction {
 			picker = picker_simulator;
 		}
 		moving = false;
-		GameDataLoader.loader.showAds( false );
+		GameDataLoader.loader.showAds( true );
 		// The picker is turned off only after sliding out, so it stays visible during the slide.
 		picker.gameObject.SetActive( false );
 	}
