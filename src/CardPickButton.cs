@@ -48,7 +48,7 @@ public class CardPickButton : CardButton {
 				((Component)highlightSprite).gameObject.SetActive(false);
 				((Component)highlightMaxValueSprite).gameObject.SetActive(false);
 
-				if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+				if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 					valueObject.SetActive(true);
 				}
 				else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Simulator) {
@@ -64,7 +64,7 @@ public class CardPickButton : CardButton {
 				bgSprite.alpha = 1f;
 			}
 
-			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 				valueLabel.color = new Color(213.0f/255.0f, 149f/255.0f, 63f/255.0f, 1f);
 			}
 			else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Simulator) {
@@ -74,7 +74,7 @@ public class CardPickButton : CardButton {
 			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Simulator) {
 				removeCardObject.SetActive(false);
 			}
-			else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+			else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 				removeCardObject.SetActive(true);
 			}
 		}
@@ -95,19 +95,19 @@ public class CardPickButton : CardButton {
 	public void setBiggest(bool _value)
 	{
 		if (_value == true) {
-			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 				valueLabel.color = new Color(0f, 115f/255f, 204f/255f, 1f);
 			}
 			else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Simulator) {
 				valueLabel.color = new Color(1f, 1f, 0.51f, 1f);
 			}
 
-			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 			((Component)highlightMaxValueSprite).gameObject.SetActive(true);
 			}
 		}
 		else {
-			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.GameMode) {
+			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 				valueLabel.color = new Color(213f/255f, 149f/255f, 63f/255f, 1f);
 			}
 			else if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Simulator) {
