@@ -30,8 +30,8 @@ public class CardPickButton : CardButton {
 				cardDeckObject.SetActive(false);
 				pickCardObject.SetActive(true);
 				
-				((Component)highlightSprite).gameObject.SetActive(false);
-				((Component)highlightMaxValueSprite).gameObject.SetActive(false);
+				highlightSprite.gameObject.SetActive(false);
+				highlightMaxValueSprite.gameObject.SetActive(false);
 				
 				valueLabel.color = Color.white;
 				valueObject.SetActive(false);
@@ -45,8 +45,8 @@ public class CardPickButton : CardButton {
 				cardDeckObject.SetActive(true);
 				pickCardObject.SetActive(false);
 				
-				((Component)highlightSprite).gameObject.SetActive(false);
-				((Component)highlightMaxValueSprite).gameObject.SetActive(false);
+				highlightSprite.gameObject.SetActive(false);
+				highlightMaxValueSprite.gameObject.SetActive(false);
 
 				if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
 					valueObject.SetActive(true);
@@ -103,7 +103,7 @@ public class CardPickButton : CardButton {
 			}
 
 			if (SceneSingleton<GameManager>.Instance.gameMode == EGameMode.Calc) {
-			((Component)highlightMaxValueSprite).gameObject.SetActive(true);
+				highlightMaxValueSprite.gameObject.SetActive(true);
 			}
 		}
 		else {
@@ -114,7 +114,7 @@ public class CardPickButton : CardButton {
 				valueLabel.color = Color.white;
 			}
 
-			((Component)highlightMaxValueSprite).gameObject.SetActive(false);
+			highlightMaxValueSprite.gameObject.SetActive(false);
 		}
 		_maxValueCard = _value;
 	}
@@ -221,10 +221,10 @@ public class CardPickButton : CardButton {
 			mPicker.pickButtonClicked(this);
 			// The best-value card keeps its own highlight when pressed instead of the plain one.
 			if (_maxValueCard == true) {
-				((Component)highlightMaxValueSprite).gameObject.SetActive(true);
+				highlightMaxValueSprite.gameObject.SetActive(true);
 			}
 			else {
-				((Component)highlightSprite).gameObject.SetActive(true);
+				highlightSprite.gameObject.SetActive(true);
 			}
 		}
 	}
@@ -234,7 +234,7 @@ public class CardPickButton : CardButton {
 		valueObject.SetActive(true);
 		valueLabel.text = mCardValue.ToString();
 		if (_maxValueCard == true) {
-			((Component)highlightMaxValueSprite).gameObject.SetActive(true);
+				highlightMaxValueSprite.gameObject.SetActive(true);
 		}
 	}
 
