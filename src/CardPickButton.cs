@@ -16,7 +16,7 @@ public class CardPickButton : CardButton {
 	public GameObject pickCardObject;
 	public GameObject removeCardObject;
 	
-	bool _maxValueCard;
+	bool mMaxValueCard;
 	int mCardValue;
 
 	public override CardData cardData
@@ -116,7 +116,7 @@ public class CardPickButton : CardButton {
 
 			highlightMaxValueSprite.gameObject.SetActive(false);
 		}
-		_maxValueCard = _value;
+		mMaxValueCard = _value;
 	}
 
 	public int cardValue
@@ -220,7 +220,7 @@ public class CardPickButton : CardButton {
 		if (mPicker != null) {
 			mPicker.pickButtonClicked(this);
 			// The best-value card keeps its own highlight when pressed instead of the plain one.
-			if (_maxValueCard == true) {
+			if (mMaxValueCard == true) {
 				highlightMaxValueSprite.gameObject.SetActive(true);
 			}
 			else {
@@ -233,7 +233,7 @@ public class CardPickButton : CardButton {
 	{
 		valueObject.SetActive(true);
 		valueLabel.text = mCardValue.ToString();
-		if (_maxValueCard == true) {
+		if (mMaxValueCard == true) {
 				highlightMaxValueSprite.gameObject.SetActive(true);
 		}
 	}
