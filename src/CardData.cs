@@ -42,8 +42,8 @@ public class CardData
 		// the setter.
 		this.mRecalcCardValue = this.mCardValue;
 		this.tierDic = new Dictionary<EHeroType,int>();
-		// Reads tier_hero_N for each hero value after Common and below 9.
-		for(EHeroType i=EHeroType.Common;(int)i<9;++i) {
+		// Reads tier_hero_N for each hero type after Common.
+		for(EHeroType i=EHeroType.Common;i<EHeroType._CountOf_HeroType_;++i) {
 			if(i == EHeroType.Common) continue;
 			
 			string nodeName = "tier_hero_" + ((int)i);
