@@ -111,8 +111,7 @@ public class CardButton : MonoBehaviour {
 	public Vector3 area
 	{
 		get {
-			Vector3 _ret = new Vector3(bgSprite.width, bgSprite.height);
-			return _ret;
+			return new Vector3(bgSprite.width, bgSprite.height);
 		}
 	}
 

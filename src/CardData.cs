@@ -27,16 +27,13 @@ public class CardData
 	public CardData(XmlNode _n)
 	{
 		this.mIndex = Utility.XmlParseInt(_n, "index");
-		int typeIndex = Utility.XmlParseInt(_n, "type");
-		this.mType = (ECardType)typeIndex;
-		int gradeIndex = Utility.XmlParseInt(_n, "grade");
-		this.mGradeType = (ECardGradeType)gradeIndex;
+		this.mType = (ECardType)Utility.XmlParseInt(_n, "type");
+		this.mGradeType = (ECardGradeType)Utility.XmlParseInt(_n, "grade");
 		this.mManaCost = Utility.XmlParseInt(_n, "cost");
 		this.mDamage = Utility.XmlParseInt(_n, "damage");
 		this.mHealth = Utility.XmlParseInt(_n, "health");
 		this.mDrawCount = Utility.XmlParseInt(_n, "draw");
-		int heroIndex = Utility.XmlParseInt(_n, "hero");
-		this.mHeroType = (EHeroType)heroIndex;
+		this.mHeroType = (EHeroType)Utility.XmlParseInt(_n, "hero");
 		this.mCardValue = Utility.XmlParseInt(_n, "value");
 		// The recalculated value starts equal to the table value and may be changed later through
 		// the setter.
@@ -93,8 +90,7 @@ public class CardData
 				int num = -1;
 				if(int.TryParse(str, out num) && num >= 0)
 				{
-					ESynergyType enumValue = (ESynergyType)num;
-					_targetList.Add(enumValue);
+					_targetList.Add((ESynergyType)num);
 				}
 			}
 		}

@@ -151,8 +151,7 @@ public class CardPickButton : CardButton {
 			foreach (ESynergyType _type in _picked.synergyList) {
 				Debug.Log(_type);
 				if (_data.hasSynergy(_type)) {
-					int _synergyValue = GameDataLoader.loader.synergyValue(_type);
-					_synergy += _synergyValue;
+					_synergy += GameDataLoader.loader.synergyValue(_type);
 				}
 			}
 			_drawCount += _picked.drawCount;

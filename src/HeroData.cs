@@ -9,10 +9,9 @@ public class HeroData
 	
 	public HeroData(XmlNode _n)
 	{
-		int index = Utility.XmlParseInt(_n, "index");
 		// The table index is cast to the hero type directly, so indices must match the enum
 		// values.
-		this.mType = (EHeroType)index;
+		this.mType = (EHeroType)Utility.XmlParseInt(_n, "index");
 		this.mClassName = Utility.XmlParseString(_n, "class");
 		// Only the full name goes through lineChangeConvertedString; the short name is kept as
 		// read.

@@ -137,8 +137,7 @@ public class HeroSelector : MonoBehaviour, IAndroidBackKeyAction {
 		// out of range.
 		for ( int index = 0; index < (int)EHeroType._CountOf_HeroType_; index++ ) {
 			HeroSelectButton button							= heroButtons[ index ];
-			bool active										= _button != null && button == _button;
-			button.buttonActive								= active;
+			button.buttonActive								= _button != null && button == _button;
 		}
 
 		HeroData heroData									= GameDataLoader.loader.getHeroData( heroType );

@@ -19,8 +19,7 @@ public class Utility : MonoBehaviour {
 			if (_root != null) {
 				float _height = _root.manualHeight;
 				float _width = Screen.width * _height / Screen.height;
-				Vector2 _ret = new Vector2(_width, _height);
-				return _ret;
+				return new Vector2(_width, _height);
 			}
 			return Vector2.zero;
 		}
@@ -62,8 +61,7 @@ public class Utility : MonoBehaviour {
 
 		// Every table is expected to keep its records in "Row" elements. Any other element name
 		// yields an empty list.
-		XmlNodeList _nodeList = _doc.GetElementsByTagName("Row");
-		return _nodeList;
+		return _doc.GetElementsByTagName("Row");
 	}
 
 	public static int XmlParseInt(XmlNode _node, string _key)
@@ -75,8 +73,7 @@ public class Utility : MonoBehaviour {
 		// A missing child element or non-numeric text falls through to 0, so a bad cell cannot be
 		// told apart from a real zero.
 		try {
-			int _ret = int.Parse(_node[_key].InnerText);
-			return _ret;
+			return int.Parse(_node[_key].InnerText);
 		}
 		catch (System.Exception e) {
 			if (logException) {
@@ -96,8 +93,7 @@ public class Utility : MonoBehaviour {
 		try {
 			// float.Parse follows the current culture, so a decimal separator other than the
 			// culture's own falls back to 0.
-			float _ret = float.Parse(_node[_key].InnerText);
-			return _ret;
+			return float.Parse(_node[_key].InnerText);
 		}
 		catch (System.Exception e) {
 			if (logException) {
@@ -153,8 +149,7 @@ public class Utility : MonoBehaviour {
 	public static string lineChangeConvertedString(string _origin) 
 	{
 		// Every "/" in table text becomes a line break, so a literal slash cannot be shown.
-		string _converted = _origin.Replace("/", "\n");
-		return _converted;
+		return _origin.Replace("/", "\n");
 	}
 
 	public static Vector2 TouchedPosition()
@@ -164,8 +159,7 @@ public class Utility : MonoBehaviour {
 			_pos = UICamera.currentTouch.pos;
 		}
 		
-		Vector2 _converted = PositionInScreen(_pos);
-		return _converted;
+		return PositionInScreen(_pos);
 	}
 	
 	static Vector2 PositionInScreen(Vector2 _pos)
