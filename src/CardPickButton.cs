@@ -233,7 +233,7 @@ public class CardPickButton : CardButton {
 		valueObject.SetActive(true);
 		valueLabel.text = mCardValue.ToString();
 		if (mMaxValueCard == true) {
-				highlightMaxValueSprite.gameObject.SetActive(true);
+			highlightMaxValueSprite.gameObject.SetActive(true);
 		}
 	}
 
